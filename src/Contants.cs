@@ -2,6 +2,16 @@ using UnityEngine;
 
 public static class Contants
 {
+    public const int viewDown = 0;
+    public const int viewRight = 1;
+    public const int viewLeft = 2;
+
+    public const int player_NULL = -1;
+    public const int player0 = 0;
+    public const int player1 = 1;
+    public const int player2 = 2;
+    public const int player3 = 3;
+
     //only Tala
     public static Vector3 posBtPassRight = new Vector3(52f, -268.1f, 0.0f);
     public static Vector3 rotaBtPassRight = new Vector3(0.0f, 0.0f, 3.09f);
