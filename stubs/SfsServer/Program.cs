@@ -1,7 +1,8 @@
 // Stand-in for the game server: the console start. Usage: SfsServer [--port N] (default 9933;
-// 0 picks a free port, printed in the "listening" line). Runs until Ctrl+C.
+// 0 picks a free port, printed in the "listening" line). Runs until Ctrl+C (SIGINT) or SIGTERM.
 using System;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace SfsServer
@@ -33,7 +34,9 @@ namespace SfsServer
                 return 1;
             }
             using var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
+            Action<PosixSignalContext> onSignal = ctx => { ctx.Cancel = true; stop.Set(); };
+            using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, onSignal);
+            using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, onSignal);
             stop.Wait();
             return 0;
         }
