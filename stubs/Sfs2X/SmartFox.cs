@@ -2,6 +2,11 @@
 // stand-in (stubs/SfsServer), one JSON object per line, reading on a background thread. With
 // ThreadSafeMode its events wait in a queue until ProcessEvents; without it they are dispatched
 // at once on the socket's thread.
+// Timing: the host's frames take no real time, so a reply could come any number of frames late.
+// To keep runs repeatable, ProcessEvents first waits (up to 2 s after the last one began) for
+// what is under way to be answered: a Connect attempt until its CONNECTION event, a sent request
+// until the server's "done", which follows the whole answer to each request. Connect itself
+// still returns at once and every event still comes through ProcessEvents, as with the real API.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +32,8 @@ namespace Sfs2X
         private TcpClient tcp;        // set from Connect until the connection ends
         private StreamWriter writer;  // set while connected
         private int generation;       // bumped when a connection ends, so that its thread stays quiet
+        private int pending;          // a connect attempt or sent requests not yet answered
+        private DateTime answerBy;    // how long ProcessEvents waits for them
 
         public bool ThreadSafeMode { get; set; } = true;
         public Logger Logger { get; } = new Logger();
@@ -56,6 +63,7 @@ namespace Sfs2X
                 }
                 tcp = client = new TcpClient();
                 gen = generation;
+                Expect();
             }
             Logger.Log(LogLevel.INFO, "connecting to " + host + ":" + port);
             Task.Run(async () =>
@@ -78,6 +86,7 @@ namespace Sfs2X
                     string message = ex is OperationCanceledException ? "timed out" : ex.Message;
                     Logger.Log(LogLevel.INFO, "connection to " + host + ":" + port + " failed: " + message);
                     Raise(SFSEvent.CONNECTION, "success", false, "errorMessage", message);
+                    Answered();
                     return;
                 }
                 lock (gate)
@@ -87,6 +96,7 @@ namespace Sfs2X
                 }
                 Logger.Log(LogLevel.INFO, "connected to " + host + ":" + port);
                 Raise(SFSEvent.CONNECTION, "success", true);
+                Answered();
                 ReadLoop(client, gen);
             });
         }
@@ -103,7 +113,7 @@ namespace Sfs2X
                     return;
                 }
                 Logger.Log(LogLevel.DEBUG, "out: " + line);
-                try { writer.WriteLine(line); writer.Flush(); }
+                try { writer.WriteLine(line); writer.Flush(); Expect(); }
                 catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException)
                 {
                     Logger.Log(LogLevel.WARN, "Send failed: " + ex.Message);
@@ -121,6 +131,15 @@ namespace Sfs2X
         // Dispatches the queued events, in order, on the caller's thread.
         public void ProcessEvents()
         {
+            lock (gate)
+            {
+                while (pending > 0)
+                {
+                    TimeSpan left = answerBy - DateTime.UtcNow;
+                    if (left <= TimeSpan.Zero) pending = 0;
+                    else Monitor.Wait(gate, left);
+                }
+            }
             while (true)
             {
                 BaseEvent evt;
@@ -167,9 +186,29 @@ namespace Sfs2X
                 LastJoinedRoom = null;
                 rooms.Clear();
             }
-            if (!wasConnected) return;
-            Logger.Log(LogLevel.INFO, "connection lost: " + reason);
-            Raise(SFSEvent.CONNECTION_LOST, "reason", reason);
+            if (wasConnected)
+            {
+                Logger.Log(LogLevel.INFO, "connection lost: " + reason);
+                Raise(SFSEvent.CONNECTION_LOST, "reason", reason);
+            }
+            lock (gate) { pending = 0; Monitor.PulseAll(gate); }
+        }
+
+        // Called under the lock when a connect attempt begins or a request is sent.
+        private void Expect()
+        {
+            pending++;
+            answerBy = DateTime.UtcNow.AddSeconds(2);
+        }
+
+        // Called when something under way is answered, after its events are raised.
+        private void Answered()
+        {
+            lock (gate)
+            {
+                if (pending > 0) pending--;
+                Monitor.PulseAll(gate);
+            }
         }
 
         private void Handle(string line, int gen)
@@ -213,6 +252,7 @@ namespace Sfs2X
                 case "roomJoin": Raise(SFSEvent.ROOM_JOIN, "room", room); break;
                 case "roomJoinError": Raise(SFSEvent.ROOM_JOIN_ERROR, "errorCode", code, "errorMessage", message); break;
                 case "roomCreationError": Raise(SFSEvent.ROOM_CREATION_ERROR, "errorCode", code, "errorMessage", message); break;
+                case "done": Answered(); break;
                 default: Logger.Log(LogLevel.WARN, "unknown message: " + line); break;
             }
         }

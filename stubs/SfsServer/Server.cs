@@ -2,7 +2,8 @@
 // Wire format: one JSON object per line (UTF-8), its kind in "t". Client to server: login
 // {zone, user, password}, createRoom {name, groupId, isGame, maxUsers, autoJoin, leaveRoomId}.
 // Server to client: login {zone, user{id, name}}, loginError / roomCreationError {code, message},
-// roomAdd / roomRemove / roomJoin {room{id, name, groupId, isGame, maxUsers}}.
+// roomAdd / roomRemove / roomJoin {room{id, name, groupId, isGame, maxUsers}}, and done {} after
+// the whole answer to each request, so that the client knows when nothing more is coming.
 // One zone; user and room names are compared ignoring case. A room is removed when its last user
 // leaves it, or when its creator goes and it is empty.
 using System;
@@ -108,6 +109,7 @@ namespace SfsServer
                             case "createRoom": CreateRoom(s, msg); break;
                             default: Log("unknown message from " + s.Endpoint + ": " + line); break;
                         }
+                        s.Send(new JsonObject { ["t"] = "done" });
                     }
                 }
             }
