@@ -465,6 +465,7 @@ public class CardStackView : MonoBehaviour {
 		isPass4DoiThong = false;
 		isWinWhile = false;
 		isShowSprite = false;
+		foreach(GameObject card in mapCards.Values) Destroy(card);
 		mapCards.Clear();
         mapSelectCards.Clear();
 

@@ -12,6 +12,7 @@ public class DebugDealer : MonoBehaviour {
 
 	void OnGUI() {
 		if(GUI.Button(new Rect(10, 10, 150, 28), "Chia Bai")) {
+			HistoryDeck.Instance.addDeckStatus(new ModelDeckStatus());
 			for (int i = 0; i < 52; i ++) {
 				nextCard();
 			}

@@ -307,7 +307,7 @@ public class RuleGameUtils
                 }
 
             }
-            if (trash.mapCards.Count == player.mapSelectCards.Count)
+            if (trash.mapCards.Count == player.mapSelectCards.Count && isDoubleCard(player.mapSelectCards))
             {
                 int rankTrash = CardUtils.Instance.getRankCard(UtilsGame.getIndexCardByIndex(trash.mapCards, 0));
                 int rankMyCard = CardUtils.Instance.getRankCard(UtilsGame.getIndexCardByIndex(player.mapSelectCards, 0));

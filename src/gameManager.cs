@@ -135,6 +135,8 @@ public class GameManager : MonoBehaviour
 			{
 				yield return new WaitForSeconds(50);
 				playerCurrent = playerCurrent+1;
+				buttonPass.SetActive(false);
+				buttonPlay.SetActive(false);
 			}else
 			{
 				yield return new WaitForSeconds(5);
@@ -295,7 +297,7 @@ public class GameManager : MonoBehaviour
 							}
                         }
                     }
-                    if (playerController.isUserWin())
+                    if (playerController.isUserWin() && (playerCurrent != Contants.player0 || isEndRound()))
                     {
                         int sttPlayerWin = getSTTPlayerWin();
                         long moneyCurrent = MoneyManager.Instance.getMoney();
@@ -861,6 +863,7 @@ public class GameManager : MonoBehaviour
 
         Trash.GetComponent<TrashController>().Reset();
         playerCurrent = 0;
+        playerIdOld = playerCurrent;
         playerWinWhite = -1;
     }
 
