@@ -18,11 +18,7 @@ public static partial class Scenes
         if (AdmodManager.Instance == null)
         {
             // Kept from the menu when the app passes it; made here when Deck is the first scene.
-            AdmodManager ads = Add<AdmodManager>(Make("AdmodManager"));
-            ads.androidAppid = "app-menu";
-            ads.androidbanner = "banner-menu";
-            ads.androidUnitIds = "interstitial-menu";
-            ads.androidVideo = "video-menu";
+            Ads();
         }
 
         GameObject ui = Make("ui");
@@ -71,16 +67,7 @@ public static partial class Scenes
     static void Table(out GameObject manager, out GameObject audio, out GameObject trash, out GameObject master, out GameObject[] players)
     {
         Camera();
-        GameObject music = Make("music");
-        AudioSource bg = Add<AudioSource>(music);
-        bg.clip = new AudioClip("music");
-        bg.loop = bg.playOnAwake = true;
-        audio = Make("audio");
-        SoundCard sound = Add<SoundCard>(audio);
-        Add<AudioSource>(audio);
-        sound.sourceBg = bg;
-        sound.soundTouchPass = new AudioClip("pass");
-        sound.soundPostCard = new AudioClip("deal");
+        audio = Audio();
 
         manager = Make("GameManager");
         AvatarManager avatars = Add<AvatarManager>(manager);
@@ -175,14 +162,4 @@ public static partial class Scenes
     }
 
     static GameObject Prefab(string sprite) => Engine.Asset(Picture(sprite).gameObject);
-
-    static void SoundButton(GameObject parent)
-    {
-        SettingSound setting = null;
-        GameObject soundButton = Button("sound", parent, () => setting.onClickSetingSound()).gameObject;
-        Add<Image>(soundButton);
-        setting = Add<SettingSound>(soundButton);
-        setting.soundOn = new Sprite("sound on");
-        setting.soundOff = new Sprite("sound off");
-    }
 }

@@ -11,23 +11,10 @@ public static partial class Scenes
     static void MenuScenes()
     {
         Camera();
-        GameObject music = Make("music");
-        AudioSource bg = Add<AudioSource>(music);
-        bg.clip = new AudioClip("music");
-        bg.loop = bg.playOnAwake = true;
-        GameObject audio = Make("audio");
-        SoundCard sound = Add<SoundCard>(audio);
-        Add<AudioSource>(audio);
-        sound.sourceBg = bg;
-        sound.soundTouchPass = new AudioClip("pass");
-        sound.soundPostCard = new AudioClip("deal");
+        Audio();
 
         Add<MoneyManager>(Make("MoneyManager"));
-        AdmodManager ads = Add<AdmodManager>(Make("AdmodManager"));
-        ads.androidAppid = "app-menu";
-        ads.androidbanner = "banner-menu";
-        ads.androidUnitIds = "interstitial-menu";
-        ads.androidVideo = "video-menu";
+        Ads();
         Add<Purchaser>(Make("Purchaser"));
         IAPManager iap = Add<IAPManager>(Make("IAPManager"));
         Add<OneSignalController>(Make("OneSignalController"));
@@ -41,12 +28,7 @@ public static partial class Scenes
         manager.popupNoticeControll = Popup();
         Button("play", menu, () => manager.triggerMenuBehaviour(0));
         Button("freechip", menu, manager.onClickFreeChip);
-        SettingSound setting = null;
-        GameObject soundButton = Button("sound", menu, () => setting.onClickSetingSound()).gameObject;
-        Add<Image>(soundButton);
-        setting = Add<SettingSound>(soundButton);
-        setting.soundOn = new Sprite("sound on");
-        setting.soundOff = new Sprite("sound off");
+        SoundButton(menu);
         Button("noads", menu, iap.onClickBuyNoAds);
         Button("restore", menu, iap.onClickRestoreNoAds);
 

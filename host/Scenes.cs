@@ -42,6 +42,42 @@ public static partial class Scenes
         Add<UnityEngine.Camera>(Make("Main Camera"));
     }
 
+    /// <summary>The background music (plays on awake) and the effects source with SoundCard.</summary>
+    static GameObject Audio()
+    {
+        GameObject music = Make("music");
+        AudioSource bg = Add<AudioSource>(music);
+        bg.clip = new AudioClip("music");
+        bg.loop = bg.playOnAwake = true;
+        GameObject audio = Make("audio");
+        SoundCard sound = Add<SoundCard>(audio);
+        Add<AudioSource>(audio);
+        sound.sourceBg = bg;
+        sound.soundTouchPass = new AudioClip("pass");
+        sound.soundPostCard = new AudioClip("deal");
+        return audio;
+    }
+
+    static void SoundButton(GameObject parent)
+    {
+        SettingSound setting = null;
+        GameObject soundButton = Button("sound", parent, () => setting.onClickSetingSound()).gameObject;
+        Add<Image>(soundButton);
+        setting = Add<SettingSound>(soundButton);
+        setting.soundOn = new Sprite("sound on");
+        setting.soundOff = new Sprite("sound off");
+    }
+
+    /// <summary>AdmodManager with non-empty ad unit ids, as the scene file holds them.</summary>
+    static void Ads()
+    {
+        AdmodManager ads = Add<AdmodManager>(Make("AdmodManager"));
+        ads.androidAppid = "app-menu";
+        ads.androidbanner = "banner-menu";
+        ads.androidUnitIds = "interstitial-menu";
+        ads.androidVideo = "video-menu";
+    }
+
     static Text Label(string name, GameObject parent, string text = "")
     {
         Text t = Add<Text>(Make(name, parent));
