@@ -5,7 +5,7 @@
 // roomAdd / roomRemove / roomJoin {room{id, name, groupId, isGame, maxUsers}}, and done {} after
 // the whole answer to each request, so that the client knows when nothing more is coming.
 // One zone; user and room names are compared ignoring case. A room is removed when its last user
-// leaves it, or when its creator goes and it is empty.
+// leaves it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,8 +24,7 @@ namespace SfsServer
         public const string Zone = "tienlen";
 
         // Error codes sent with loginError and roomCreationError.
-        public const short ErrorUnknownZone = 1, ErrorEmptyName = 2, ErrorNameTaken = 3, ErrorAlreadyLoggedIn = 4;
-        public const short ErrorNotLoggedIn = 10, ErrorEmptyRoomName = 11, ErrorRoomNameTaken = 12, ErrorBadMaxUsers = 13;
+        public const short ErrorUnknownZone = 1, ErrorEmptyName = 2, ErrorNameTaken = 3, ErrorRoomNameTaken = 12;
 
         private readonly object gate = new object();
         private readonly List<Session> sessions = new List<Session>();
@@ -123,8 +122,7 @@ namespace SfsServer
             string zone = Text(msg, "zone"), name = Text(msg, "user").Trim();
             short code = 0;
             string error = null;
-            if (s.Name != null) { code = ErrorAlreadyLoggedIn; error = "Already logged in as " + s.Name; }
-            else if (zone != Zone) { code = ErrorUnknownZone; error = "Zone '" + zone + "' does not exist"; }
+            if (zone != Zone) { code = ErrorUnknownZone; error = "Zone '" + zone + "' does not exist"; }
             else if (name.Length == 0) { code = ErrorEmptyName; error = "User name is empty"; }
             else if (sessions.Any(o => Same(o.Name, name))) { code = ErrorNameTaken; error = "User name '" + name + "' is already logged in"; }
             if (error != null)
@@ -145,10 +143,7 @@ namespace SfsServer
             int maxUsers = msg["maxUsers"] != null ? (int)msg["maxUsers"] : 10;
             short code = 0;
             string error = null;
-            if (s.Name == null) { code = ErrorNotLoggedIn; error = "Not logged in"; }
-            else if (name.Length == 0) { code = ErrorEmptyRoomName; error = "Room name is empty"; }
-            else if (rooms.Any(r => Same(r.Name, name))) { code = ErrorRoomNameTaken; error = "A room named '" + name + "' already exists"; }
-            else if (maxUsers < 1) { code = ErrorBadMaxUsers; error = "MaxUsers must be at least 1"; }
+            if (rooms.Any(r => Same(r.Name, name))) { code = ErrorRoomNameTaken; error = "A room named '" + name + "' already exists"; }
             if (error != null)
             {
                 Log("room creation refused (" + (s.Name ?? s.Endpoint) + "): " + error);
@@ -158,7 +153,7 @@ namespace SfsServer
             var room = new RoomInfo
             {
                 Id = nextRoomId++, Name = name, GroupId = Text(msg, "groupId"), MaxUsers = maxUsers,
-                IsGame = msg["isGame"] != null && (bool)msg["isGame"], Owner = s,
+                IsGame = msg["isGame"] != null && (bool)msg["isGame"],
             };
             if (room.GroupId.Length == 0) room.GroupId = "default";
             rooms.Add(room);
@@ -180,7 +175,6 @@ namespace SfsServer
             if (s.Name == null) return;
             Log("user left: " + s.Name + " (user " + s.UserId + ")");
             foreach (var room in rooms.Where(r => r.Users.Contains(s)).ToList()) Leave(s, room);
-            foreach (var room in rooms.Where(r => r.Owner == s && r.Users.Count == 0).ToList()) Remove(room);
         }
 
         private void Leave(Session s, RoomInfo room)
@@ -238,7 +232,6 @@ namespace SfsServer
             public string Name, GroupId;
             public bool IsGame;
             public int MaxUsers;
-            public Session Owner;
             public readonly List<Session> Users = new List<Session>();
 
             public JsonObject ToJson() => new JsonObject

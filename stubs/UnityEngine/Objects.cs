@@ -96,7 +96,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) return t;
             return default;
         }
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public static GameObject Find(string name) =>
             Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);

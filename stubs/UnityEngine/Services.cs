@@ -77,7 +77,6 @@ namespace UnityEngine
             held = pressed;
             pointer = position;
         }
-        public static void SetTouches(params Touch[] now) { touches = now; }
         internal static void EndFrame() { down = up = false; touches = new Touch[0]; }
         internal static void Clear() { EndFrame(); held = false; }
     }
