@@ -80,7 +80,8 @@ public class PlayerController : MonoBehaviour
         {
             foreach (int tempKey in cardListComponent.mapCards.Keys)
             {
-                cardListComponent.addCardSelect(tempKey, cardListComponent.mapCards[tempKey]);
+                if (!cardListComponent.mapSelectCards.ContainsKey(tempKey))
+                    cardListComponent.addCardSelect(tempKey, cardListComponent.mapCards[tempKey]);
             }
             return true;
         }

@@ -927,6 +927,7 @@ public class GameManager : MonoBehaviour
     }
     public void onBackMenuHome()
     {
+        StopAllCoroutines();
         Reset();
         SceneManager.LoadScene("MenuScenes");        
     }

@@ -144,9 +144,23 @@ public class DeckTests
             Assert.Equal(passAt[view].x, pass.anchoredPosition.x);
             Assert.Equal(PositionCardUtils.Instance.getPosByIndexAndTotalCard(0, 13, (view + 1) % 3), View(0).mapCards.Values.First().transform.position);
         }
-        game.Do("press home");
+        Assert.DoesNotContain("ERROR", game.Do("press home"));
         Assert.Equal("MenuScenes", Engine.SceneName);
         Assert.Equal(0, HistoryDeck.Instance.getIndexDeck());
+    }
+
+    [Fact]
+    public void APersonLastOnTheTableWithACardStillSelectedPlaysOutTheHandAndPaysFourthPlace()
+    {
+        var game = Start(7, 14000);
+        while (!PersonsTurn) game.Wait(0.1f);
+        string said = game.Do("tap " + Name(View(0).mapCards.Keys.First()));
+        while (HistoryDeck.Instance.getIndexDeck() < 2)
+            said += game.Do(PersonsTurn ? "press pass" : "wait 0.5");
+        Assert.DoesNotContain("ERROR", said);
+        Assert.Contains("penwin: round end", said);
+        Assert.Equal(3, HistoryDeck.Instance.getLastDeck().queueWin.IndexOf(0));
+        Assert.Equal(13000 + ChipsByPlace[3] - 1000, MoneyManager.Instance.getMoney());
     }
 
     [Fact]
