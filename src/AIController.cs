@@ -630,11 +630,12 @@ public class AIController : MonoBehaviour
 	private bool isRankSampleInTrash(TrashController trashController)
 	{
 		int count = 0;
+		int rankFirst = CardUtils.Instance.getRankCard(UtilsGame.getIndexCardByIndex(trashController.mapCards, 0));
 		foreach (var cardIndex in trashController.mapCards.Keys)
 		{
-			count += CardUtils.Instance.getRankCard(cardIndex);
+			if (CardUtils.Instance.getRankCard(cardIndex) == rankFirst) count++;
 		}
-		if ((count % trashController.mapCards.Count) == 0)
+		if (count == trashController.mapCards.Count)
 		{
 			return true;
 		}
@@ -746,7 +747,7 @@ public class AIController : MonoBehaviour
 		List<List<int>> listSanh = new List<List<int>>();
 		if (mapCardGroup.Count >= 3)
 		{
-			for (int i = 0; i < mapCardGroup.Count - 3; i++)
+			for (int i = 0; i < mapCardGroup.Count - 2; i++)
 			{
 				List<int> sanh = new List<int>();
 				int rank = UtilsGame.getIndexCardByIndex(mapCardGroup, i);
@@ -825,7 +826,7 @@ public class AIController : MonoBehaviour
 			List<List<int>> listDoiThong = new List<List<int>>();
 			if (mapCardGroup.Count >= 3)
 			{
-				for (int i = 0; i < cardListComponent.mapCards.Count - 3; i++)
+				for (int i = 0; i < mapCardGroup.Count - 2; i++)
 				{
 					List<int> sanh = new List<int>();
 					int indexCard = UtilsGame.getIndexCardByIndex(mapCardGroup, i);

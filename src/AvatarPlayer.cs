@@ -15,7 +15,7 @@ public class AvatarPlayer : MonoBehaviour
 	private void Awake()
 	{
 		AvatarManager avatarManager = gameManager.GetComponent<AvatarManager>();
-		indexAvatar = Random.Range(0, avatarManager.faces.Length - 1);
+		indexAvatar = Random.Range(0, avatarManager.faces.Length);
 
 		while (true)
 		{
@@ -29,7 +29,7 @@ public class AvatarPlayer : MonoBehaviour
 			}
 			else
 			{
-				indexAvatar = Random.Range(0, avatarManager.faces.Length - 1);
+				indexAvatar = Random.Range(0, avatarManager.faces.Length);
 			}
 		}
 	}

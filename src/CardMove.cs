@@ -19,18 +19,18 @@ public class CardMove : MonoBehaviour
 
 	public void moveCardAndRotation(Vector3 posDes)
 	{
-		StopCoroutine(MoveRotation(posDes));
+		StopAllCoroutines();
 		StartCoroutine(MoveRotation(posDes));
 	}
 	public void moveCardAndRotationAndScale(Vector3 posDes, Vector3 scaleDes)
 	{
-		StopCoroutine(MoveRotationScale(posDes, scaleDes));
+		StopAllCoroutines();
 		StartCoroutine(MoveRotationScale(posDes, scaleDes));
 	}
 
 	public void moveCard(Vector3 posDes)
 	{
-		StopCoroutine(Move(posDes));
+		StopAllCoroutines();
 		StartCoroutine(Move(posDes));
 	}
 	IEnumerator MoveRotationScale(Vector3 posDes, Vector3 scaleDes)
@@ -75,7 +75,7 @@ public class CardMove : MonoBehaviour
 		}
 
 		this.transform.position = posDes;
-		this.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+		this.transform.rotation = Quaternion.identity;
 		this.transform.localScale = scaleDes;
 	}
 
@@ -112,6 +112,6 @@ public class CardMove : MonoBehaviour
 		}
 
 		this.transform.position = posDes;
-		this.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+		this.transform.rotation = Quaternion.identity;
 	}
 }

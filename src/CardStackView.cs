@@ -329,7 +329,7 @@ public class CardStackView : MonoBehaviour {
 				} else if(rankI == rankJ) {
 					int typeI = CardUtils.Instance.getTypeCard(listSelectCardSort[i]);
 					int typeJ = CardUtils.Instance.getTypeCard(listSelectCardSort[j]);
-					if(typeJ > typeI) {
+					if(typeI > typeJ) {
 						isStop = true;
 					}
 				}
@@ -468,6 +468,8 @@ public class CardStackView : MonoBehaviour {
 		foreach(GameObject card in mapCards.Values) Destroy(card);
 		mapCards.Clear();
         mapSelectCards.Clear();
+		listCardsSort.Clear();
+		listSelectCardSort.Clear();
 
 	}
 

@@ -72,6 +72,7 @@ public class LoginController : MonoBehaviour
 
     void onLogin(BaseEvent e)
     {
+        sfs.RemoveAllEventListeners();
         SceneManager.LoadScene("lobby");
     }
 

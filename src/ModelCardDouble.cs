@@ -26,7 +26,7 @@ public class ModelCardDouble
 
     public bool isValid()
     {
-        if (cardIndex1 == cardIndex0 && cardIndex0 >= 0)
+        if (cardIndex1 != cardIndex0 && cardIndex0 >= 0 && CardUtils.Instance.getRankCard(cardIndex1) == getRankCard())
         {
             return true;
         }

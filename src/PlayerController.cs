@@ -183,7 +183,7 @@ public class PlayerController : MonoBehaviour
                 CardModel cardModel = results[i].GetComponent<CardModel>();
                 if (cardListComponent.mapCards.ContainsKey(cardModel.cardIndex))
                 {
-                    if (i == 0)
+                    if (cardSelect == null)
                     {
                         cardSelect = cardModel;
                     }

@@ -1109,6 +1109,7 @@ public class RuleGameUtils
                 for (int i = 0; i < listGroup.Count; i++)
                 {
                     mapCards.Clear();
+                    modelGroups = CardUtils.Instance.convertGroupCardSort(mapCard);
                     List<int> group = listGroup[i];
                     if (group.Count >= long4)
                     {

@@ -38,7 +38,7 @@ public class SmartFoxConnection : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        if (sfs.IsConnected)
+        if (sfs != null && sfs.IsConnected)
         {
             sfs.Disconnect();
         }

@@ -28,6 +28,7 @@ public class ViewMoneyControll : MonoBehaviour
         long oldMoney = moneyCurrent;
 
         moneyCurrent = newMoney;
+        StopAllCoroutines();
 
         if (newMoney > oldMoney)
         {

@@ -45,6 +45,8 @@ public class GameManager : MonoBehaviour
     private bool isPause = false;
     private float timeDelayRandom=0;
     private bool isShowingAdInter = false;
+    private bool isPaidUserWin = false;
+    private bool isGameLoopRunning = false;
     //setup game objects
     private void Awake()
     {
@@ -135,8 +137,7 @@ public class GameManager : MonoBehaviour
 			{
 				yield return new WaitForSeconds(50);
 				playerCurrent = playerCurrent+1;
-				buttonPass.SetActive(false);
-				buttonPlay.SetActive(false);
+				triggerButtonGame(0);
 			}else
 			{
 				yield return new WaitForSeconds(5);
@@ -147,7 +148,7 @@ public class GameManager : MonoBehaviour
 				playerCurrent = 0;
 			}
 			
-		} else 
+		} else if (!isGameLoopRunning)
 		{
 			StopAllCoroutines();
 			StartCoroutine(GameLoop());
@@ -156,6 +157,7 @@ public class GameManager : MonoBehaviour
     //GameLoop  contains 3 phases
     IEnumerator GameLoop()
     {
+        isGameLoopRunning = true;
         yield return StartCoroutine(RoundStarting());
         yield return StartCoroutine(RoundPlaying());
         yield return StartCoroutine(RoundEnding());
@@ -297,8 +299,9 @@ public class GameManager : MonoBehaviour
 							}
                         }
                     }
-                    if (playerController.isUserWin() && (playerCurrent != Contants.player0 || isEndRound()))
+                    if (playerController.isUserWin() && !isPaidUserWin)
                     {
+                        isPaidUserWin = true;
                         int sttPlayerWin = getSTTPlayerWin();
                         long moneyCurrent = MoneyManager.Instance.getMoney();
                         if (sttPlayerWin == 1)
@@ -566,19 +569,19 @@ public class GameManager : MonoBehaviour
             case Contants.player1:
                 if (stackViewPlay1.mapCards.Count == 0)
                 {
-                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player0, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
+                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player1, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
                 }
                 break;
             case Contants.player2:
                 if (stackViewPlay2.mapCards.Count == 0)
                 {
-                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player0, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
+                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player2, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
                 }
                 break;
             case Contants.player3:
                 if (stackViewPlay3.mapCards.Count == 0)
                 {
-                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player0, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
+                    HistoryDeck.Instance.getCurrentDeck().playerHuongXai = RuleGameUtils.Instance.getPlayerHuongXai(Contants.player3, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
                 }
                 break;
 
@@ -865,6 +868,7 @@ public class GameManager : MonoBehaviour
         playerCurrent = 0;
         playerIdOld = playerCurrent;
         playerWinWhite = -1;
+        isPaidUserWin = false;
     }
 
     private bool isEndRound()

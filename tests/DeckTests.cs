@@ -173,7 +173,8 @@ public class DeckTests
         game.Wait(1);
         Assert.Contains("text money: $ 13,000", game.Do("look"));
 
-        while (HistoryDeck.Instance.getIndexDeck() < 2 || !DistributeCard.Instance.isEndAnimation) game.Wait(0.1f);
+        while (HistoryDeck.Instance.getIndexDeck() < 2) game.Wait(0.1f);
+        do game.Wait(0.1f); while (!DistributeCard.Instance.isEndAnimation);
         Assert.Equal(12000, MoneyManager.Instance.getMoney());
         Assert.Equal(52, Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<CardModel>() != null));
     }

@@ -50,6 +50,11 @@ namespace Sfs2X
             }
         }
 
+        public void RemoveAllEventListeners()
+        {
+            lock (listeners) listeners.Clear();
+        }
+
         public void Connect(string host, int port)
         {
             TcpClient client;
