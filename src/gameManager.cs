@@ -257,6 +257,7 @@ public class GameManager : MonoBehaviour
                         }
 						buttonPass.SetActive(false);
                         buttonPlay.SetActive(false);
+                        ResetRoundHuongXai(Contants.player0, getTotalUserOnDeack());
                         playerCurrent = RuleGameUtils.Instance.getNextPlayer(playerCurrent,stackViewPlay,stackViewPlay1,stackViewPlay2,stackViewPlay3);
                         Debug.Log("user 0 play with not card next play:" + playerCurrent);
                     }

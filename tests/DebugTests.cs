@@ -109,4 +109,12 @@ public class DebugTests
         game.Wait(1);
         Assert.Equal(0f, timer.value);
     }
+
+    [Fact]
+    public void ADoubleIsTwoCardsOfOneRank()
+    {
+        Assert.True(new ModelCardDouble { cardIndex0 = 6, cardIndex1 = 45 }.isValid());
+        Assert.False(new ModelCardDouble { cardIndex0 = 6, cardIndex1 = 6 }.isValid());
+        Assert.False(new ModelCardDouble { cardIndex0 = 6, cardIndex1 = 7 }.isValid());
+    }
 }

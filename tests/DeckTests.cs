@@ -117,6 +117,7 @@ public class DeckTests
         Assert.True(PersonsTurn);
         game.Wait(0.6f);
         Assert.False(PersonsTurn);
+        Assert.True(View(0).isPass);
         Assert.Equal(hand, View(0).mapCards.Count);
 
         string said = "";
@@ -130,6 +131,7 @@ public class DeckTests
         Assert.Equal(3, place);
         Assert.Equal(19000 + ChipsByPlace[place - 1] - 1000, MoneyManager.Instance.getMoney());
         Assert.Contains("Ads: interstitial shown", said);
+        Assert.Contains("penwin: round end", said);
 
         while (!DistributeCard.Instance.isEndAnimation || (TrashNow.mapCards.Count == 0 && !PersonsTurn)) game.Wait(0.1f);
         Assert.Equal(places[0] == 0, PersonsTurn);
@@ -161,6 +163,44 @@ public class DeckTests
         Assert.Contains("penwin: round end", said);
         Assert.Equal(3, HistoryDeck.Instance.getLastDeck().queueWin.IndexOf(0));
         Assert.Equal(13000 + ChipsByPlace[3] - 1000, MoneyManager.Instance.getMoney());
+    }
+
+    [Fact]
+    public void APersonGoingOutAfterTheLastComputerPassedLetsItLeadAndTheRoundEnds()
+    {
+        var game = Start(33, 20000);
+        for (int i = 0; i < 400 && HistoryDeck.Instance.getIndexDeck() < 2; i++)
+        {
+            if (PersonsTurn) Move(game);
+            game.Wait(0.5f);
+        }
+        Assert.Equal(new List<int> { 2, 1, 0, 3 }, HistoryDeck.Instance.getLastDeck()?.queueWin);
+        Assert.Equal(19000 + ChipsByPlace[2] - 1000, MoneyManager.Instance.getMoney());
+    }
+
+    [Fact]
+    public void ATapPicksTheHandsCardUnderACardThatIsNotInTheHand()
+    {
+        var game = Table();
+        CardStackView other = Hand(1, "5♣");
+        CardStackView person = Hand(0, "9♦");
+        Transform under = other.mapCards[Cards("5♣")[0]].transform, card = person.mapCards[Cards("9♦")[0]].transform;
+        under.position = card.position;
+        under.localScale = card.localScale;
+        card.GetComponent<SpriteRenderer>().enabled = true;
+        Player(0).GetComponent<PlayerController>().isAlowTouchGame = true;
+        Assert.DoesNotContain("ERROR", game.Do("tap 9♦"));
+        Assert.Equal(Cards("9♦"), person.mapSelectCards.Keys);
+    }
+
+    [Fact]
+    public void PassingWithFiveConsecutivePairsWhoseHighFourBeatTheTrashKeepsTheCutIn()
+    {
+        Table();
+        CardStackView person = Hand(0, "4♣ 4♦ 5♥ 5♠ 6♥ 6♠ 7♥ 7♠ 8♥ 8♠");
+        Trash("5♣ 5♦ 6♣ 6♦ 7♣ 7♦ 8♣ 8♦");
+        GameManager.Instance.triggerButtonGame(0);
+        Assert.True(person.isInsertPlay);
     }
 
     [Fact]
@@ -283,6 +323,7 @@ public class DeckTests
     // leading: the lowest card, or 3♣ for the first play of the first round
     [InlineData("5♣ 9♦ J♥ K♠", "", false, false, "5♣")]
     [InlineData("3♣ 6♦ 9♥ Q♠", "", true, false, "3♣")]
+    [InlineData("4♣ 6♦ 7♥ 8♠", "", false, false, "6♦ 7♥ 8♠")]
     // answering: the lowest card or pair that beats the trash, or pass
     [InlineData("5♣ 9♦ J♥", "8♦", false, false, "9♦")]
     [InlineData("5♣ 7♥ 7♠ 10♣", "6♣ 6♦", false, false, "7♥ 7♠")]
