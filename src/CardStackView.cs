@@ -105,7 +105,7 @@ public class CardStackView : MonoBehaviour {
 		if(isActiveLoading) {
 			if(loadingAni == null) {
 				if(mapCards.Count > 0) {
-					var animation = Instantiate(loadingPrefab) as GameObject;
+					var animation = Instantiate(loadingPrefab);
 					animation.transform.position = transform.position;
 					loadingAni = animation;
 				}
@@ -139,7 +139,7 @@ public class CardStackView : MonoBehaviour {
 					habaiAnimation = null;
 				}
 				if(boluotAnimation == null) {
-					var animation = Instantiate(boluotPrefab) as GameObject;
+					var animation = Instantiate(boluotPrefab);
 					Vector3 pos = this.transform.position;
 					pos.y += 3.1f;
 					pos.x += 0.5f;
@@ -171,7 +171,7 @@ public class CardStackView : MonoBehaviour {
 				boluotAnimation = null;
 			}
 			if(habaiAnimation == null) {
-				var animation = Instantiate(habaiPrefab) as GameObject;
+				var animation = Instantiate(habaiPrefab);
 				Vector3 pos = this.transform.position;
 				pos.y += 3.1f;
 				pos.x += 0.5f;
@@ -425,7 +425,7 @@ public class CardStackView : MonoBehaviour {
 			return;
 		}
 		// create a new card object
-		var card = Instantiate(cardPrefab) as GameObject;
+		var card = Instantiate(cardPrefab);
 		card.transform.Rotate(new Vector3 (0, 0, rotaValue));
 		CardModel model = card.GetComponent<CardModel>();
 		model.cardIndex = cardIndex;

@@ -48,7 +48,7 @@ public class DistributeCard : MonoBehaviour
 		{
 			for (int i = 0; i < 52; i++)
 			{
-				GameObject cardCopy = Instantiate(cardPrefab) as GameObject;
+				GameObject cardCopy = Instantiate(cardPrefab);
 
 				CardModel cardModel = cardCopy.GetComponent<CardModel>();
 				cardModel.cardIndex = i;
@@ -149,7 +149,7 @@ public class DistributeCard : MonoBehaviour
 
 	IEnumerator endPostCardAI(int playerIndex, Vector3 posDes)
 	{
-		GameObject postCardAICopy = Instantiate(postCardAIPrefab) as GameObject;
+		GameObject postCardAICopy = Instantiate(postCardAIPrefab);
 		postCardAICopy.transform.position = posDes;
 		listPostCardAI.Add(playerIndex, postCardAICopy);
 		yield return null;

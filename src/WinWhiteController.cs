@@ -27,8 +27,8 @@ public class WinWhiteController : MonoBehaviour
 
     public void fightWinWhite()
     {
-        System.Collections.Generic.List<int> currentListCard =
-            new System.Collections.Generic.List<int>(cardListComponent.mapCards.Keys);
+        List<int> currentListCard =
+            new List<int>(cardListComponent.mapCards.Keys);
 
         // Only the first matching rule is applied; if no rule matches, nothing is selected and the
         // final call does nothing.
@@ -114,15 +114,15 @@ public class WinWhiteController : MonoBehaviour
             TrashController trash = Trash.GetComponent<TrashController>();
             // One target position is requested for each selected card, and the positions are used
             // in listSelectCardSort order.
-            System.Collections.Generic.List<Vector3> postionDesTrash = trash.getPostionDesTrash(cardListComponent.mapSelectCards.Count);
-            System.Collections.Generic.Dictionary<int, GameObject> newMapTrash = new System.Collections.Generic.Dictionary<int, GameObject>();
+            List<Vector3> postionDesTrash = trash.getPostionDesTrash(cardListComponent.mapSelectCards.Count);
+            Dictionary<int, GameObject> newMapTrash = new Dictionary<int, GameObject>();
             int indexFight = 0;
             foreach (int keyCard in cardListComponent.listSelectCardSort)
             {
                 Vector3 newPos = postionDesTrash[indexFight];
                 // The card object is captured before RemoveCard, so it can still be passed to the
                 // trash afterwards.
-                GameObject cardObj = (GameObject)cardListComponent.mapSelectCards[keyCard];
+                GameObject cardObj = cardListComponent.mapSelectCards[keyCard];
                 SpriteRenderer cardSpr = cardObj.GetComponent<SpriteRenderer>();
                 cardSpr.enabled = true;
                 cardListComponent.mapSelectCards[keyCard].GetComponent<CardModel>().ToggleFace(true);
@@ -150,14 +150,14 @@ public class WinWhiteController : MonoBehaviour
         // runs.
         Dictionary<int, ModelCardGroup> convertMapCards = CardUtils.Instance.convertGroupCardSort(cardListComponent.mapCards);
 
-        System.Collections.Generic.List<System.Collections.Generic.List<int>> listDoiThong = new System.Collections.Generic.List<System.Collections.Generic.List<int>>();
+        List<List<int>> listDoiThong = new List<List<int>>();
         int sizeMaxList = 0;
         // Each start position begins a new run; for example, keys 3–7 each holding pairs give a
         // run of five from key 3, while the run from key 4, which has only four groups, is
         // dropped.
         for (int i = 0; i < convertMapCards.Count - 1; i++)
         {
-            System.Collections.Generic.List<int> arrDoiThong = new System.Collections.Generic.List<int>();
+            List<int> arrDoiThong = new List<int>();
             int indexMap = UtilsGame.getIndexCardByIndex(convertMapCards, i);
             if (convertMapCards[indexMap].countCard >= 2)
             {
@@ -201,7 +201,7 @@ public class WinWhiteController : MonoBehaviour
         {
             for (int i = 0; i < listDoiThong.Count; i++)
             {
-                System.Collections.Generic.List<int> arrayGroup = listDoiThong[i];
+                List<int> arrayGroup = listDoiThong[i];
                 // Only runs whose length equals the longest one found are selected.
                 if (arrayGroup.Count == sizeMaxList)
                 {

@@ -692,7 +692,7 @@ public class GameManager : MonoBehaviour
     }
     public void showAnimaWin()
     {
-        GameObject animaWin = (GameObject) Instantiate(winPrefab);
+        GameObject animaWin = Instantiate(winPrefab);
         animaWin.transform.position = transform.position;
         Destroy(animaWin,2);
     }
@@ -731,7 +731,7 @@ public class GameManager : MonoBehaviour
 		List<int> mData;
 		mData = new List<int> () { 13, 1, 43, 18, 20, 33, 8, 35, 24, 37, 50, 25, 38 };
 		foreach (int item in mData) {
-			int cardNewPlayer = (int)cardPlayer.getCardNotInList(mData);
+			int cardNewPlayer = cardPlayer.getCardNotInList(mData);
 			if (!cardPlayer.isContaintCardIndex(item)) {
 				if (cardPlayer1.isContaintCardIndex(item)) {
 					cardPlayer1.Remove(item);
@@ -760,7 +760,7 @@ public class GameManager : MonoBehaviour
 		}
 		mData = new List<int> () { 2, 34, 3,36,5,31,49 };
 		foreach (int item in mData) {
-			int cardNewPlayer = (int)cardPlayer1.getCardNotInList(mData);
+			int cardNewPlayer = cardPlayer1.getCardNotInList(mData);
 			if (!cardPlayer1.isContaintCardIndex(item)) {
 				if (cardPlayer.isContaintCardIndex(item)) {
 					cardPlayer.Remove(item);
@@ -791,7 +791,7 @@ public class GameManager : MonoBehaviour
 		}
 		mData = new List<int> () {30, 22, 39,26,40,27,28,15,32,6,21,48,10 };
 		foreach (int item in mData) {
-			int cardNewPlayer = (int)cardPlayer2.getCardNotInList(mData);
+			int cardNewPlayer = cardPlayer2.getCardNotInList(mData);
 			if (!cardPlayer2.isContaintCardIndex(item)) {
 				if (cardPlayer.isContaintCardIndex(item)) {
 					cardPlayer.Remove(item);
@@ -820,7 +820,7 @@ public class GameManager : MonoBehaviour
 		}
 		mData = new List<int> () { 45,23,51,12,29,16,47 };
 		foreach (int item in mData) {
-			int cardNewPlayer = (int)cardPlayer3.getCardNotInList(mData);
+			int cardNewPlayer = cardPlayer3.getCardNotInList(mData);
 			if (!cardPlayer3.isContaintCardIndex(item)) {
 				if (cardPlayer.isContaintCardIndex(item)) {
 					cardPlayer.Remove(item);
