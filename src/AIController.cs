@@ -245,13 +245,12 @@ public class AIController : MonoBehaviour
 				int indexRank1 = UtilsGame.getIndexCardByIndex(mapCards, i);
 				if (mapCards[indexRank1].countCard >= 2)
 				{
-					int card1 = UtilsGame.getIndexCardByIndex(mapCards, i);
-					listCardDoi.Add(card1);
+					listCardDoi.Add(indexRank1);
 					for (int j = i + 1; j < mapCards.Count; j++)
 					{
 						int indexRank2 = UtilsGame.getIndexCardByIndex(mapCards, j);
 
-						if (mapCards[UtilsGame.getIndexCardByIndex(mapCards, j)].countCard >= 2)
+						if (mapCards[indexRank2].countCard >= 2)
 						{
 							if ((indexRank2 - listCardDoi[listCardDoi.Count - 1]) == 1)
 							{
@@ -312,13 +311,12 @@ public class AIController : MonoBehaviour
 					int indexRank1 = UtilsGame.getIndexCardByIndex(mapCards, i);
 					if (mapCards[indexRank1].countCard >= 2)
 					{
-						int card1 = UtilsGame.getIndexCardByIndex(mapCards, i);
-						listCardDoi.Add(card1);
+						listCardDoi.Add(indexRank1);
 						for (int j = i + 1; j < mapCards.Count; j++)
 						{
 							int indexRank2 = UtilsGame.getIndexCardByIndex(mapCards, j);
 
-							if (mapCards[UtilsGame.getIndexCardByIndex(mapCards, j)].countCard >= 2)
+							if (mapCards[indexRank2].countCard >= 2)
 							{
 								if ((indexRank2 - listCardDoi[listCardDoi.Count - 1]) == 1)
 								{

@@ -200,9 +200,6 @@ public class AdmodManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         MenuManager.Instance.onEventRewardVideo();
         this.isLoadedVideo = false;
     }

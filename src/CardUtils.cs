@@ -131,7 +131,6 @@ public class CardUtils
         Dictionary<int, ModelCardGroup> mapResult = new Dictionary<int, ModelCardGroup>();
         foreach (int tempKeyRank in listRankCard)
         {
-            ModelCardGroup group = mapCardModelGroup[tempKeyRank];
             mapResult.Add(tempKeyRank, mapCardModelGroup[tempKeyRank]);
         }
 
@@ -178,7 +177,6 @@ public class CardUtils
         Dictionary<int, ModelCardGroup> mapResult = new Dictionary<int, ModelCardGroup>();
         foreach (int tempKeyRank in listRankCard)
         {
-            ModelCardGroup group = mapCardModelGroup[tempKeyRank];
             mapResult.Add(tempKeyRank, mapCardModelGroup[tempKeyRank]);
         }
 

@@ -13,8 +13,7 @@ public class DeckMoneyManager : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		long textMoney = MoneyManager.Instance.getMoney();
-		viewMoneyControll.updateMoneyWithAnimation(textMoney);
+		viewMoneyControll.updateMoneyWithAnimation(MoneyManager.Instance.getMoney());
 	}
 	
 	// Update is called once per frame

@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
 
     void processOnDown(Vector3 touchPos)
     {
-        CardModel cardSelect = getCardSelect(touchPos);
+        getCardSelect(touchPos);
     }
 
     public bool userEndRound(int totalUserOnDeck)

@@ -124,17 +124,15 @@ public class RuleGameUtils
         for (int i = 0; i < modelGroups.Count - 1; i++)
         {
             List<int> listCardOfGroup = new List<int>();
-            int ii = UtilsGame.getIndexCardByIndex(modelGroups, i);
-            if (modelGroups[ii].countCard >= 2)
+            int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
+            if (modelGroups[indexCardInGroup].countCard >= 2)
             {
-                int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
                 listCardOfGroup.Add(indexCardInGroup);
                 for (int j = i + 1; j < modelGroups.Count; j++)
                 {
                     int index = UtilsGame.getIndexCardByIndex(modelGroups, j);
-                    int ii2 = UtilsGame.getIndexCardByIndex(modelGroups, j);
 
-                    if (modelGroups[ii2].countCard >= 2)
+                    if (modelGroups[index].countCard >= 2)
                     {
                         if (index - listCardOfGroup[listCardOfGroup.Count - 1] == 1)
                         {
@@ -1070,17 +1068,15 @@ public class RuleGameUtils
             for (int i = 0; i < modelGroups.Count - 1; i++)
             {
                 List<int> listCardOfGroup = new List<int>();
-                int ii = UtilsGame.getIndexCardByIndex(modelGroups, i);
-                if (modelGroups[ii].countCard >= 2)
+                int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
+                if (modelGroups[indexCardInGroup].countCard >= 2)
                 {
-                    int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
                     listCardOfGroup.Add(indexCardInGroup);
                     for (int j = i + 1; j < modelGroups.Count; j++)
                     {
                         int index = UtilsGame.getIndexCardByIndex(modelGroups, j);
-                        int ii2 = UtilsGame.getIndexCardByIndex(modelGroups, j);
 
-                        if (modelGroups[ii2].countCard >= 2)
+                        if (modelGroups[index].countCard >= 2)
                         {
                             if (index - listCardOfGroup[listCardOfGroup.Count - 1] == 1)
                             {
@@ -1163,17 +1159,15 @@ public class RuleGameUtils
             for (int i = 0; i < modelGroups.Count - 1; i++)
             {
                 List<int> listCardOfGroup = new List<int>();
-                int ii = UtilsGame.getIndexCardByIndex(modelGroups, i);
-                if (modelGroups[ii].countCard >= 2)
+                int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
+                if (modelGroups[indexCardInGroup].countCard >= 2)
                 {
-                    int indexCardInGroup = UtilsGame.getIndexCardByIndex(modelGroups, i);
                     listCardOfGroup.Add(indexCardInGroup);
                     for (int j = i + 1; j < modelGroups.Count; j++)
                     {
                         int index = UtilsGame.getIndexCardByIndex(modelGroups, j);
-                        int ii2 = UtilsGame.getIndexCardByIndex(modelGroups, j);
 
-                        if (modelGroups[ii2].countCard >= 2)
+                        if (modelGroups[index].countCard >= 2)
                         {
                             if (index - listCardOfGroup[listCardOfGroup.Count - 1] == 1)
                             {

@@ -158,16 +158,15 @@ public class WinWhiteController : MonoBehaviour
         for (int i = 0; i < convertMapCards.Count - 1; i++)
         {
             List<int> arrDoiThong = new List<int>();
-            int indexMap = UtilsGame.getIndexCardByIndex(convertMapCards, i);
-            if (convertMapCards[indexMap].countCard >= 2)
+            int keyGroup1 = UtilsGame.getIndexCardByIndex(convertMapCards, i);
+            if (convertMapCards[keyGroup1].countCard >= 2)
             {
-                int keyGroup1 = UtilsGame.getIndexCardByIndex(convertMapCards, i);
                 arrDoiThong.Add(keyGroup1);
 
                 for (int j = i + 1; j < convertMapCards.Count; j++)
                 {
                     int keyGroup2 = UtilsGame.getIndexCardByIndex(convertMapCards, j);
-                    if (convertMapCards[UtilsGame.getIndexCardByIndex(convertMapCards, j)].countCard >= 2)
+                    if (convertMapCards[keyGroup2].countCard >= 2)
                     {
                         // A gap in the keys or a group with fewer than two cards ends the run.
                         if (keyGroup2 - arrDoiThong[arrDoiThong.Count - 1] == 1)

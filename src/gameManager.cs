@@ -676,7 +676,7 @@ public class GameManager : MonoBehaviour
             isWait = true;
         }else if(!stackViewPlay.isPass)
         {
-            int totalPass = getTotalPass(); isWait = false;
+            getTotalPass(); isWait = false;
         }
 
         return isWait;
