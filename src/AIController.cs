@@ -821,7 +821,7 @@ public class AIController : MonoBehaviour
 		if (cardListComponent.mapCards.Count >= 3)
 		{
 			Dictionary<int, ModelCardGroup> mapCardGroup = CardUtils.Instance.convertGroupCardSort(cardListComponent.mapCards);
-			List<List<int>> listDoiThong = new List<List<int>>();
+			List<List<int>> listSanh = new List<List<int>>();
 			if (mapCardGroup.Count >= 3)
 			{
 				for (int i = 0; i < mapCardGroup.Count - 2; i++)
@@ -838,14 +838,14 @@ public class AIController : MonoBehaviour
 						}
 						if (sanh.Count >= 3)
 						{
-							listDoiThong.Add(sanh);
+							listSanh.Add(sanh);
 						}
 					}
 				}
-				if (listDoiThong.Count > 0)
+				if (listSanh.Count > 0)
 				{
 					List<int> sanhChose = null;
-					foreach (var sanhChild in listDoiThong)
+					foreach (var sanhChild in listSanh)
 					{
 						if (isFirstDeck)
 						{

@@ -275,19 +275,19 @@ public class CardStackView : MonoBehaviour {
 		listCardsSort = new List<int>(tempMap.Keys);
 		for (int i = 0; i < listCardsSort.Count - 1; i++) {
 			for(int j = i + 1; j < listCardsSort.Count; j ++) {
-				bool isStop = false;
+				bool needSwap = false;
 				int rankI = CardUtils.Instance.getRankCard(listCardsSort[i]);
 				int typeI = CardUtils.Instance.getTypeCard(listCardsSort[i]);
 				int rankJ = CardUtils.Instance.getRankCard(listCardsSort[j]);
 				int typeJ = CardUtils.Instance.getTypeCard(listCardsSort[j]);
 				if(rankI > rankJ) {
-					isStop = true;
+					needSwap = true;
 				} else if(rankI == rankJ) {
 					if(typeI > typeJ) {
-						isStop = true;
+						needSwap = true;
 					}
 				}
-				if(isStop) {
+				if(needSwap) {
 					int temp  = listCardsSort[i];
 					listCardsSort[i] = listCardsSort[j];
 					listCardsSort[j] = temp;
@@ -321,19 +321,19 @@ public class CardStackView : MonoBehaviour {
 	public void sortCardSelect() {
 		for (int i = 0; i < listSelectCardSort.Count - 1; i++) {
 			for(int j = i + 1; j < listSelectCardSort.Count; j ++) {
-				bool isStop = false;
+				bool needSwap = false;
 				int rankI = CardUtils.Instance.getRankCard(listSelectCardSort[i]);
 				int rankJ = CardUtils.Instance.getRankCard(listSelectCardSort[j]);
 				if(rankI > rankJ) {
-					isStop = true;
+					needSwap = true;
 				} else if(rankI == rankJ) {
 					int typeI = CardUtils.Instance.getTypeCard(listSelectCardSort[i]);
 					int typeJ = CardUtils.Instance.getTypeCard(listSelectCardSort[j]);
 					if(typeI > typeJ) {
-						isStop = true;
+						needSwap = true;
 					}
 				}
-				if(isStop) {
+				if(needSwap) {
 					int temp  = listSelectCardSort[i];
 					listSelectCardSort[i] = listSelectCardSort[j];
 					listSelectCardSort[j] = temp;

@@ -468,9 +468,9 @@ public class RuleGameUtils
                 }
                 else if (rank1 == rank2)
                 {
-                    int rank3 = CardUtils.Instance.getTypeCard(i);
-                    int rank4 = CardUtils.Instance.getTypeCard(index1);
-                    if (rank3 > rank4)
+                    int type1 = CardUtils.Instance.getTypeCard(i);
+                    int type2 = CardUtils.Instance.getTypeCard(index1);
+                    if (type1 > type2)
                     {
                         index1 = i;
                     }
@@ -497,9 +497,9 @@ public class RuleGameUtils
                 }
                 else if (rank1 == rank2)
                 {
-                    int rank3 = CardUtils.Instance.getTypeCard(i);
-                    int rank4 = CardUtils.Instance.getTypeCard(index2);
-                    if (rank3 > rank4)
+                    int type1 = CardUtils.Instance.getTypeCard(i);
+                    int type2 = CardUtils.Instance.getTypeCard(index2);
+                    if (type1 > type2)
                     {
                         index2 = i;
                     }
@@ -555,9 +555,9 @@ public class RuleGameUtils
                 }
                 else if (rank1 == rank2)
                 {
-                    int rank3 = CardUtils.Instance.getTypeCard(index1);
-                    int rank4 = CardUtils.Instance.getTypeCard(i);
-                    if (rank4 > rank3)
+                    int type1 = CardUtils.Instance.getTypeCard(index1);
+                    int type2 = CardUtils.Instance.getTypeCard(i);
+                    if (type2 > type1)
                     {
                         index1 = i;
                     }
@@ -662,12 +662,12 @@ public class RuleGameUtils
         {
             for (int j = i + 1; j < listCard.Count; j++)
             {
-                bool isWitch = false;
+                bool needSwap = false;
                 int rank1 = CardUtils.Instance.getRankCard(listCard[i]);
                 int rank2 = CardUtils.Instance.getRankCard(listCard[j]);
                 if (rank2 < rank1)
                 {
-                    isWitch = true;
+                    needSwap = true;
                 }
                 else if (rank1 == rank2)
                 {
@@ -675,10 +675,10 @@ public class RuleGameUtils
                     int type2 = CardUtils.Instance.getTypeCard(listCard[j]);
                     if (type2 < type1)
                     {
-                        isWitch = true;
+                        needSwap = true;
                     }
                 }
-                if (isWitch)
+                if (needSwap)
                 {
                     int index = listCard[i];
                     listCard[i] = listCard[j];
@@ -752,23 +752,23 @@ public class RuleGameUtils
         {
             for (int j = i + 1; j < listCardSort.Count; j++)
             {
-                bool isWitch = false;
+                bool needSwap = false;
                 int rank1 = CardUtils.Instance.getRankCard(listCardSort[i]);
                 int type1 = CardUtils.Instance.getTypeCard(listCardSort[i]);
                 int rank2 = CardUtils.Instance.getRankCard(listCardSort[j]);
                 int type2 = CardUtils.Instance.getTypeCard(listCardSort[j]);
                 if (rank1 > rank2)
                 {
-                    isWitch = true;
+                    needSwap = true;
                 }
                 else if (rank1 == rank2)
                 {
                     if (type1 > type2)
                     {
-                        isWitch = true;
+                        needSwap = true;
                     }
                 }
-                if (isWitch)
+                if (needSwap)
                 {
                     int index = listCardSort[i];
                     listCardSort[i] = listCardSort[j];
@@ -803,20 +803,20 @@ public class RuleGameUtils
             if (HistoryDeck.Instance.getIndexDeck() == 1)
             {
                 //=> day la van dau tien, user win choi truoc neu chua bat dau van thi user 0
-                int rankLowCard = 0;
-                if (player.GetComponent<CardStack>().isContaintCardIndex(rankLowCard))
+                int indexCardLowest = 0;
+                if (player.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
                     indexPlayFirst = 0;
                 }
-                if (player1.GetComponent<CardStack>().isContaintCardIndex(rankLowCard))
+                if (player1.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
                     indexPlayFirst = 1;
                 }
-                if (player2.GetComponent<CardStack>().isContaintCardIndex(rankLowCard))
+                if (player2.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
                     indexPlayFirst = 2;
                 }
-                if (player3.GetComponent<CardStack>().isContaintCardIndex(rankLowCard))
+                if (player3.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
                     indexPlayFirst = 3;
                 }
@@ -853,7 +853,7 @@ public class RuleGameUtils
     {
         bool ishuong = false;
         int currentPlayer = nextIntPlayer(userWin);
-        int total = isLeast2Player(player, player1, player2, player3);
+        int total = getTotalUserOnDeck(player, player1, player2, player3);
         if (total > 0)
         {
             while (!ishuong)
@@ -862,8 +862,8 @@ public class RuleGameUtils
                 {
                     case 0:
                         {
-                            bool isAi = isPlayerEndRound(player);
-                            if (isAi)
+                            bool isOut = isPlayerEndRound(player);
+                            if (isOut)
                             {
                                 currentPlayer = nextIntPlayer(currentPlayer);
                             }
@@ -875,8 +875,8 @@ public class RuleGameUtils
                         }
                     case 1:
                         {
-                            bool isAi = isPlayerEndRound(player1);
-                            if (isAi)
+                            bool isOut = isPlayerEndRound(player1);
+                            if (isOut)
                             {
                                 currentPlayer = nextIntPlayer(currentPlayer);
                             }
@@ -888,8 +888,8 @@ public class RuleGameUtils
                         }
                     case 2:
                         {
-                            bool isAi = isPlayerEndRound(player2);
-                            if (isAi)
+                            bool isOut = isPlayerEndRound(player2);
+                            if (isOut)
                             {
                                 currentPlayer = nextIntPlayer(currentPlayer);
                             }
@@ -901,8 +901,8 @@ public class RuleGameUtils
                         }
                     case 3:
                         {
-                            bool isAi = isPlayerEndRound(player3);
-                            if (isAi)
+                            bool isOut = isPlayerEndRound(player3);
+                            if (isOut)
                             {
                                 currentPlayer = nextIntPlayer(currentPlayer);
                             }
@@ -924,7 +924,7 @@ public class RuleGameUtils
         bool ishuong = false;
         int currentOld = currentPlayer;
         currentPlayer = nextIntPlayer(currentPlayer);
-        int total = isLeast2Player(player, player1, player2, player3);
+        int total = getTotalUserOnDeck(player, player1, player2, player3);
         if (total > 0)
         {
             int count = 0;
@@ -1059,8 +1059,8 @@ public class RuleGameUtils
 
     private bool isHave4DoiThongLonHon(Dictionary<int, GameObject> mapCardTrash, Dictionary<int, GameObject> mapCard)
     {
-        int long4 = Instance.isDoiThong(mapCardTrash);
-        if (long4 == 4 && mapCard.Count >= long4 * 2)
+        int doiThongTrash = Instance.isDoiThong(mapCardTrash);
+        if (doiThongTrash == 4 && mapCard.Count >= doiThongTrash * 2)
         {
             Dictionary<int, ModelCardGroup> modelGroups = CardUtils.Instance.convertGroupCardSort(mapCard);
             List<List<int>> listGroup = new List<List<int>>();
@@ -1107,20 +1107,20 @@ public class RuleGameUtils
                     mapCards.Clear();
                     modelGroups = CardUtils.Instance.convertGroupCardSort(mapCard);
                     List<int> group = listGroup[i];
-                    if (group.Count >= long4)
+                    if (group.Count >= doiThongTrash)
                     {
-                        foreach (int mm in group)
+                        foreach (int rank in group)
                         {
-                            if (modelGroups.ContainsKey(mm))
+                            if (modelGroups.ContainsKey(rank))
                             {
-                                GameObject item1 = modelGroups[mm].getCardMinAndRemove();
+                                GameObject item1 = modelGroups[rank].getCardMinAndRemove();
 
                                 int index1 = item1.GetComponent<CardModel>().cardIndex;
-                                GameObject item2 = modelGroups[mm].getCardMinAndRemove();
+                                GameObject item2 = modelGroups[rank].getCardMinAndRemove();
                                 int index2 = item2.GetComponent<CardModel>().cardIndex;
                                 mapCards.Add(index1, item1);
                                 mapCards.Add(index2, item2);
-                                if (mapCards.Count == long4 * 2)
+                                if (mapCards.Count == doiThongTrash * 2)
                                 {
                                     int indexLon = getMaxCard(mapCards);
                                     int indexTrashLon = getMaxCard(mapCardTrash);
@@ -1196,7 +1196,7 @@ public class RuleGameUtils
         }
         return isHave4;
     }
-    private int isLeast2Player(CardStackView player, CardStackView player1, CardStackView player2, CardStackView player3)
+    private int getTotalUserOnDeck(CardStackView player, CardStackView player1, CardStackView player2, CardStackView player3)
     {
         int total = 0;
         if (player.mapCards.Count > 0)
