@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class ModelDeckStatus
 {
-    public int playerHuongXai = -1;
+    public int playerHuongXai = Contants.player_NULL;
 
     public List<int> queueWin;
 

@@ -116,7 +116,7 @@ public class PlayerController : MonoBehaviour
                 cardListComponent.reView();
                 if (cardListComponent.mapCards.Count == 0)
                 {
-                    HistoryDeck.Instance.getCurrentDeck().queueWin.Add(0);
+                    HistoryDeck.Instance.getCurrentDeck().queueWin.Add(Contants.player0);
                 }
                 HistoryDeck.Instance.getCurrentDeck().countHit++;
                 isPlayerFight = true;

@@ -24,22 +24,22 @@ public class RuleGameUtils
 
     public int getWinWhitePlayer(CardStack player, CardStack player1, CardStack player2, CardStack player3)
     {
-        int indexPlayerWin = -1;
+        int indexPlayerWin = Contants.player_NULL;
         if (isWinWhite(player.getListCard()))
         {
-            indexPlayerWin = 0;
+            indexPlayerWin = Contants.player0;
         }
         else if (isWinWhite(player1.getListCard()))
         {
-            indexPlayerWin = 1;
+            indexPlayerWin = Contants.player1;
         }
         else if (isWinWhite(player2.getListCard()))
         {
-            indexPlayerWin = 2;
+            indexPlayerWin = Contants.player2;
         }
         else if (isWinWhite(player3.getListCard()))
         {
-            indexPlayerWin = 3;
+            indexPlayerWin = Contants.player3;
         }
 
         return indexPlayerWin;
@@ -797,7 +797,7 @@ public class RuleGameUtils
 
     public int getUserPlayFirst(PlayerController player, AIController player1, AIController player2, AIController player3)
     {
-        int indexPlayFirst = 0;
+        int indexPlayFirst = Contants.player0;
         if (!player.isPlayFirst && !player1.isPlayFirst && !player2.isPlayFirst && !player3.isPlayFirst)
         {
             if (HistoryDeck.Instance.getIndexDeck() == 1)
@@ -806,19 +806,19 @@ public class RuleGameUtils
                 int indexCardLowest = 0;
                 if (player.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
-                    indexPlayFirst = 0;
+                    indexPlayFirst = Contants.player0;
                 }
                 if (player1.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
-                    indexPlayFirst = 1;
+                    indexPlayFirst = Contants.player1;
                 }
                 if (player2.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
-                    indexPlayFirst = 2;
+                    indexPlayFirst = Contants.player2;
                 }
                 if (player3.GetComponent<CardStack>().isContaintCardIndex(indexCardLowest))
                 {
-                    indexPlayFirst = 3;
+                    indexPlayFirst = Contants.player3;
                 }
             }
             else
@@ -830,19 +830,19 @@ public class RuleGameUtils
         {
             if (player.isPlayFirst)
             {
-                indexPlayFirst = 0;
+                indexPlayFirst = Contants.player0;
             }
             else if (player1.isPlayFirst)
             {
-                indexPlayFirst = 1;
+                indexPlayFirst = Contants.player1;
             }
             else if (player2.isPlayFirst)
             {
-                indexPlayFirst = 2;
+                indexPlayFirst = Contants.player2;
             }
             else if (player3.isPlayFirst)
             {
-                indexPlayFirst = 3;
+                indexPlayFirst = Contants.player3;
             }
         }
 
@@ -860,7 +860,7 @@ public class RuleGameUtils
             {
                 switch (currentPlayer)
                 {
-                    case 0:
+                    case Contants.player0:
                         {
                             bool isOut = isPlayerEndRound(player);
                             if (isOut)
@@ -873,7 +873,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 1:
+                    case Contants.player1:
                         {
                             bool isOut = isPlayerEndRound(player1);
                             if (isOut)
@@ -886,7 +886,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 2:
+                    case Contants.player2:
                         {
                             bool isOut = isPlayerEndRound(player2);
                             if (isOut)
@@ -899,7 +899,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 3:
+                    case Contants.player3:
                         {
                             bool isOut = isPlayerEndRound(player3);
                             if (isOut)
@@ -937,7 +937,7 @@ public class RuleGameUtils
                 }
                 switch (currentPlayer)
                 {
-                    case 0:
+                    case Contants.player0:
                         {
                             bool isOut = isPlayerEndRound(player);
                             if (isOut || player.isPass)
@@ -950,7 +950,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 1:
+                    case Contants.player1:
                         {
                             bool isOut = isPlayerEndRound(player1);
                             if (isOut || player1.isPass)
@@ -963,7 +963,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 2:
+                    case Contants.player2:
                         {
                             bool isOut = isPlayerEndRound(player2);
                             if (isOut || player2.isPass)
@@ -976,7 +976,7 @@ public class RuleGameUtils
                             }
                             break;
                         }
-                    case 3:
+                    case Contants.player3:
                         {
                             bool isOut = isPlayerEndRound(player3);
                             if (isOut || player3.isPass)

@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
     public GameObject canvasMenu;
     public GameObject winPrefab;
     public float timeDelayAi = 2.0f;
-    private int playerWinWhite = -1;
+    private int playerWinWhite = Contants.player_NULL;
     private bool isFirstRound = true;
     private CardStack cardMaster;
     private CardStack cardPlayer;
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 			}
 			if (playerCurrent >= 4) 
 			{
-				playerCurrent = 0;
+				playerCurrent = Contants.player0;
 			}
 			
 		} else if (!isGameLoopRunning)
@@ -866,9 +866,9 @@ public class GameManager : MonoBehaviour
 
 
         Trash.GetComponent<TrashController>().Reset();
-        playerCurrent = 0;
+        playerCurrent = Contants.player0;
         playerIdOld = playerCurrent;
-        playerWinWhite = -1;
+        playerWinWhite = Contants.player_NULL;
         isPaidUserWin = false;
     }
 
