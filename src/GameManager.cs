@@ -396,7 +396,7 @@ public class GameManager : MonoBehaviour
                     if (aiController2.isUserWin())
                     {
                         playerCurrent = RuleGameUtils.Instance.getNextPlayer(playerCurrent, stackViewPlay, stackViewPlay1, stackViewPlay2, stackViewPlay3);
-                        Debug.Log("user 2 play with not card next play:" + playerCurrent); ;
+                        Debug.Log("user 2 play with not card next play:" + playerCurrent);
 
                     }
                     else
