@@ -47,8 +47,6 @@ public class RuleGameUtils
 
     public bool isWinWhite(List<int> listCardIndex)
     {
-        bool isWinWhite = false;
-
         CardUtils.Instance.sortListCardIndex(listCardIndex);
         //sanh rong
         if (isSanhDragon(listCardIndex))
@@ -70,7 +68,7 @@ public class RuleGameUtils
             return true;
         }
 
-        return isWinWhite;
+        return false;
     }
 
     public bool isHave6Doi(List<int> listCardIndex)
